@@ -1,0 +1,28 @@
+using Xunit;
+
+public class PageTests : IClassFixture<Site>
+{
+    readonly Site site;
+
+    public PageTests(Site site) { this.site = site; }
+
+    [Fact]
+    public async Task OpeningShowsTheRulesAndSettingsOfConfIni()
+    {
+        site.Ini = Site.Rules("2 10 10 25 1000", "1000 1000 1000 1000 1000", "0 1 1 2 2")
+            + "[settings]\ngetFromAV=0\nserverName=AUTOSELECT\naccessName=admin\naccessPwd=secret\n";
+
+        var page = await Page.Open(site.Url);
+
+        Assert.Equal("Soft", page.Value("ProfileL1"));
+        Assert.Equal(new[] { "2", "10", "10", "25", "1000" },
+            new[] { "Healthy1", "Checkup1", "Transition1", "Quarantine1", "Infected1" }.Select(page.Value));
+        Assert.Equal("Major Changed", page.Value("Infected2"));
+        Assert.Equal("Orange", page.Value("Checkup3"));
+        Assert.Equal("0", page.Value("ValSource"));
+        Assert.Equal("on", page.Value("Autoselect"));
+        Assert.Equal("AUTOSELECT", page.Value("ServerName"));
+        Assert.Equal("admin", page.Value("UserName"));
+        Assert.Equal("secret", page.Value("Password"));
+    }
+}
