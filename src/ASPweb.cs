@@ -460,6 +460,10 @@ public class _Default : System.Web.UI.Page, IRequiresSessionState
         ini.IniWriteValue("quarantine", "database", Quarantine1.Text);
         ini.IniWriteValue("quarantine", "version", GetSWListNum(Quarantine2.Text));
         ini.IniWriteValue("quarantine", "status", GetProtListNum(Quarantine3.Text));
+
+        ini.IniWriteValue("Infected", "database", Infected1.Text);
+        ini.IniWriteValue("Infected", "version", GetSWListNum(Infected2.Text));
+        ini.IniWriteValue("Infected", "status", GetProtListNum(Infected3.Text));
     }
 
     void ReadAllSettings()
