@@ -496,7 +496,6 @@ public class _Default : System.Web.UI.Page, IRequiresSessionState
         UserName.Text = data;
 
         data = ini.IniReadValue("settings", "accessPwd");
-        Password.Attributes.Add("value", data);
         Password.Text = data;
 
         ConfigureEnabled();
@@ -513,11 +512,8 @@ public class _Default : System.Web.UI.Page, IRequiresSessionState
             ini.IniWriteValue("settings", "serverName", ServerName.Text);
         ini.IniWriteValue("settings", "accessName", UserName.Text);
 
-        Password.Text = Server.HtmlEncode(Password.Text);
-
-        ini.IniWriteValue("settings", "accessPwd", Password.Text);
-
-        Password.Attributes.Add("value", Password.Text);
+        if (Password.Text != "")
+            ini.IniWriteValue("settings", "accessPwd", Password.Text);
     }
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -18,7 +18,7 @@ public class PageTests : IClassFixture<Site>
         Assert.Equal("2,10,10,25,1000", Row(page, 1));
         Assert.Equal("Major Changed", page.Value("Infected2"));
         Assert.Equal("Green,Orange,Orange,Red,Red", Row(page, 3));
-        Assert.Equal(new[] { "0", "on", "AUTOSELECT", "admin", "secret" },
+        Assert.Equal(new[] { "0", "on", "AUTOSELECT", "admin", "" },
             new[] { "ValSource", "Autoselect", "ServerName", "UserName", "Password" }.Select(page.Value));
     }
 
@@ -116,9 +116,12 @@ public class PageTests : IClassFixture<Site>
         File.Delete(site.ConfigDir + "conf.ini");
         var page = await (await Page.Open(site.Url)).Post(("__EVENTTARGET", "ValSource"), ("ValSource", "0"));
 
-        await page.Post(("Autoselect", autoselect), ("ServerName", "av1"), ("UserName", "bob"), ("Password", "pw"), ("configWrite", "Write"));
+        var saved = $"[settings]\ngetFromAV=0\nserverName={serverName}\naccessName=bob\naccessPwd=p&w";
+        page = await page.Post(("Autoselect", autoselect), ("ServerName", "av1"), ("UserName", "bob"), ("Password", "p&w"), ("configWrite", "Write"));
+        Assert.Equal(saved, site.Ini.Trim());
 
-        Assert.Equal($"[settings]\ngetFromAV=0\nserverName={serverName}\naccessName=bob\naccessPwd=pw", site.Ini.Trim());
+        await page.Post(("configWrite", "Write")); // a password left blank stays as it is
+        Assert.Equal(saved, site.Ini.Trim());
     }
 
     [Fact]
@@ -129,7 +132,7 @@ public class PageTests : IClassFixture<Site>
 
         page = await page.Post(("configRead", "Read"));
 
-        Assert.Equal(new[] { "0", null, "av2", "carol", "pw2" },
+        Assert.Equal(new[] { "0", null, "av2", "carol", "" },
             new[] { "ValSource", "Autoselect", "ServerName", "UserName", "Password" }.Select(page.Value));
     }
 
