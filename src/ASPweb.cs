@@ -312,7 +312,7 @@ public class _Default : System.Web.UI.Page, IRequiresSessionState
         string Message = "Wrong value! The value must be ";
 
         HL1.Visible = false;
-        CL1.Visible = false; ;
+        CL1.Visible = false;
         TL1.Visible = false;
         QL1.Visible = false;
         IL1.Visible = false;
@@ -359,16 +359,15 @@ public class _Default : System.Web.UI.Page, IRequiresSessionState
     private string ValidateSoftwareVersion()
     {
         string msg = "Please enter correct values in the \"Software version\" row. Some selected values are not in the correct security order : Recent -> Build Changed-> Minor ver. changed ->  Major ver. changed";
-        string space = "";
 
         if (Convert.ToInt32(GetSWListNum(Healthy2.Text)) > Convert.ToInt32(GetSWListNum(Checkup2.Text)))
-            return (msg + space);
+            return msg;
 
         if (Convert.ToInt32(GetSWListNum(Checkup2.Text)) > Convert.ToInt32(GetSWListNum(Transition2.Text)))
-            return (msg + space);
+            return msg;
 
         if (Convert.ToInt32(GetSWListNum(Transition2.Text)) > Convert.ToInt32(GetSWListNum(Quarantine2.Text)))
-            return (msg + space);
+            return msg;
 
         return "OK!";
     }
@@ -376,16 +375,15 @@ public class _Default : System.Web.UI.Page, IRequiresSessionState
     private string ValidateStatus()
     {
         string msg = "Please enter correct values in the \"Protection status\" row. Some selected values are not in the correct security order : Greem -> Orange -> Red";
-        string space = "";
 
         if (Convert.ToInt32(GetProtListNum(Healthy3.Text)) > Convert.ToInt32(GetProtListNum(Checkup3.Text)))
-            return (msg + space);
+            return msg;
 
         if (Convert.ToInt32(GetProtListNum(Checkup3.Text)) > Convert.ToInt32(GetProtListNum(Transition3.Text)))
-            return (msg + space);
+            return msg;
 
         if (Convert.ToInt32(GetProtListNum(Transition3.Text)) > Convert.ToInt32(GetProtListNum(Quarantine3.Text)))
-            return (msg + space);
+            return msg;
 
         return "OK!";
     }
